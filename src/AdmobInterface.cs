@@ -38,6 +38,7 @@ public class AdmobInterface : MonoBehaviour {
 		bannerView.LoadAd(rq);
 		// The banner loads hidden and appears only after ShowBanner.
 		bannerView.Hide();
+		loadGameOverInterstitial();
 		// Keeps this object across scene loads so the stored instance stays usable.
 		DontDestroyOnLoad(gameObject);
 	}

@@ -465,6 +465,11 @@ public class GameMenu : MonoBehaviour
 		showADEnabled = true;
 	}
 	
+	void EnablePost()
+	{
+		isEnablePost = true;
+	}
+	
 	// Start Game settings
 	void StartGame()
 	{

@@ -133,6 +133,7 @@ public class HeymanManager : MonoBehaviour {
         return isContinue;
     }
 	void Start () {
+		instance = this;
 		UnityEngine.Advertisements.Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID", false);
 		SetSound();
 
