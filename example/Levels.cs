@@ -142,6 +142,7 @@ public static class Levels
 		shop.lvUpPopup = Obj("lvUpPopup", gm.upgradeWindow, 0, 0, false);
 		Button("closeLvUpButton", shop.lvUpPopup, menu, "CloseUpgradeLVUPPoup");
 		Button("closeUpgradeButton", gm.upgradeWindow, menu, "CloseUpgradeWindow");
+		Button("getCoinButton", gm.upgradeWindow, menu, "ShowOffers");
 		UIViewport viewport = Obj("itemListCamera", gm.upgradeWindow).AddComponent<UIViewport>();
 		viewport.gameObject.AddComponent<Camera>();
 		viewport.topLeft = Obj("itemListTopLeft", gm.upgradeWindow, -2.5f, 2f).transform;

@@ -1,5 +1,6 @@
 // Stand-ins for the ad and offer plugins, services that are not rebuilt: 5Rocks placements,
 // Tapjoy's offer wall, InMobi's banner and interstitial, and Nend's banner. Each call is printed.
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,7 +10,7 @@ namespace FiveRocksUnity
 
 	public delegate void PlacementContentDismiss(string placement, FiveRocksActionRequest actionRequest);
 
-	// The content is shown, then dismissed.
+	// The content is shown, then dismissed at the end of the next frame.
 	public static class FiveRocks
 	{
 		public static event PlacementContentDismiss OnPlacementContentDismiss;
@@ -17,7 +18,13 @@ namespace FiveRocksUnity
 		public static void ShowPlacementContent(string placement)
 		{
 			Debug.Log("5Rocks: " + placement + " shown");
+			Engine.coroutines.Add(Dismiss(placement));
+		}
+
+		static IEnumerator Dismiss(string placement)
+		{
 			if (OnPlacementContentDismiss != null) OnPlacementContentDismiss(placement, null);
+			yield break;
 		}
 	}
 }
