@@ -78,14 +78,18 @@ public abstract class Play
 
 	protected void SortUntil(Func<bool> done)
 	{
-		for (int i = 0; i < 200 && !done(); i++) Sort();
-		Assert.True(done());
+		for (int i = 0; !done(); i++) {
+			Assert.True(i < 200);
+			Sort();
+		}
 	}
 
 	protected void WaitFor(Func<bool> done)
 	{
-		for (int i = 0; i < 2000 && !done(); i++) Do("wait 0.1");
-		Assert.True(done());
+		for (int i = 0; !done(); i++) {
+			Assert.True(i < 2000);
+			Do("wait 0.1");
+		}
 	}
 
 	protected void GameOver()
