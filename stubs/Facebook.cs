@@ -33,7 +33,7 @@ namespace Facebook
 		{
 			Debug.Log("Facebook: " + method + " " + query + " " + formData.fields["message"]);
 			FBResult result = new FBResult();
-			if (formData.fields.ContainsKey("image")) result.Texture = new Texture2D(0, 0, TextureFormat.RGB24, false);
+			if (formData.fields.ContainsKey("image")) result.Texture = new Texture2D((byte[])formData.fields["image"]);
 			callback(result);
 		}
 

@@ -13,7 +13,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject clone = Engine.Clone((GameObject)original, null);
+			GameObject clone = Engine.Clone((GameObject)original);
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
 			return clone;
@@ -327,6 +327,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 	}
 
+	// Seeded, so that a run of typed commands plays the same each time.
 	public static class Random
 	{
 		static System.Random generator = new System.Random(0);
@@ -358,6 +359,7 @@ namespace UnityEngine
 	{
 		byte[] pixels;
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { pixels = new byte[width * height * 3]; }
+		internal Texture2D(byte[] pixels) { this.pixels = pixels; }
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
 		public byte[] EncodeToPNG() { return pixels; }

@@ -47,7 +47,7 @@ public class GameTests : Play
 		Sort();
 		Assert.Equal(100, Number("score"));
 		Do("wait 0.4");
-		Sort();
+		Sort(buttons: true);
 		Assert.Equal(200, Number("score"));
 	}
 

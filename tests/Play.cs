@@ -65,14 +65,15 @@ public abstract class Play
 		return new[] { "top", "center", "bottom" }.Any(row => Find(row + side + "Pin") != null && SpriteOf(row + side + "Pin") == character.sprite.name);
 	}
 
-	// Sends the front character to its side as the pin set shows it, or to the other side.
-	protected void Sort(bool right = true, int times = 1)
+	// Sends the front character to its side as the pin set shows it, or to the other side, by the
+	// keys or by the buttons.
+	protected void Sort(bool right = true, int times = 1, bool buttons = false)
 	{
 		for (int i = 0; i < times; i++) {
 			SpriteRenderer front = Front();
 			bool left = OnSide("Left", front);
 			Assert.True(right || left || OnSide("Right", front));
-			Do(left == right ? "key a" : "key s", "wait 0.12");
+			Do(buttons ? (left == right ? "click leftButton" : "click rightButton") : (left == right ? "key a" : "key s"), "wait 0.12");
 		}
 	}
 
