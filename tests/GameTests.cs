@@ -14,7 +14,9 @@ public class GameTests : Play
 		Assert.Equal(1, Pref("IsFirstExecute"));
 		Assert.Null(Find("tutorial"));
 		Assert.NotNull(Find("startUp"));
-		Do("wait 2.8");
+		Do("key a", "key s", "wait 2.7");
+		Assert.Equal(0, Number("score"));
+		Assert.Null(Find("sweat(Clone)"));
 		Assert.Equal(1f, Gauge());
 		Assert.DoesNotContain("play playBGM", Printed());
 		Do("wait 0.3");
