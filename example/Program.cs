@@ -11,7 +11,13 @@ public static class Program
 
 	public static void Main(string[] args)
 	{
-		Start(args.Length > 0 ? (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[0]) : SystemLanguage.English);
+		SystemLanguage language;
+		if (!Enum.TryParse(args.Length > 0 ? args[0] : "English", true, out language))
+		{
+			Console.WriteLine("Unknown language " + args[0] + ": the game starts in English");
+			language = SystemLanguage.English;
+		}
+		Start(language);
 		string line;
 		while ((line = Console.ReadLine()) != null) Command(line);
 	}

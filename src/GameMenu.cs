@@ -522,14 +522,34 @@ public class GameMenu : MonoBehaviour
 		string postString = SocialPostString.GetInstance().GetRandomTwitterString();
 		postString = postString.Replace ("<c>", ",");
 		postString = postString.Replace ("xxx", PlayerPrefs.GetInt("BestScore").ToString());
+		postString = ReplaceGametitle(postString);
 		postString += "\n";
 		Share(postString,storeURL,string.Empty,"en");
+	}
+
+	// The title of the system language in place of [Gametitle]
+	string ReplaceGametitle(string postString)
+	{
+        if (Application.systemLanguage.ToString() == "Japanese")
+        {
+            postString = postString.Replace("[Gametitle]", "[わけわけヘイマン！]");
+        }
+        else if (Application.systemLanguage.ToString() == "Korean")
+        {
+            postString = postString.Replace("[Gametitle]", "[어머! 이건! 골라야해~]");
+        }
+        else
+        {
+            postString = postString.Replace("[Gametitle]", "[HeyMAN! It's not you!]");
+        }
+		return postString;
 	}
 	
 	// Post Facebook 
 	void PostFacebook()
 	{
 		string postString = SocialPostString.GetInstance().GetRandomFacebookString();
+		postString = postString.Replace ("[Gametitle]",string.Empty);
 		postString = postString.Replace ("<c>", ",");
 		postString = postString.Replace ("xxx", PlayerPrefs.GetInt("BestScore").ToString());
 		postString += "\n\n";
@@ -550,18 +570,7 @@ public class GameMenu : MonoBehaviour
 			string postString = SocialPostString.GetInstance().GetRandomTwitterString();
 			postString = postString.Replace ("<c>", ",");
 			postString = postString.Replace ("xxx", PlayerPrefs.GetInt("BestScore").ToString());
-            if (Application.systemLanguage.ToString() == "Japanese")
-            {
-                postString = postString.Replace("[Gametitle]", "[わけわけヘイマン！]");
-            }
-            else if (Application.systemLanguage.ToString() == "Korean")
-            {
-                postString = postString.Replace("[Gametitle]", "[어머! 이건! 골라야해~]");
-            }
-            else
-            {
-                postString = postString.Replace("[Gametitle]", "[HeyMAN! It's not you!]");
-            }
+			postString = ReplaceGametitle(postString);
             postString += "\n\n";
 			Share(postString,storeURL,string.Empty,"en");
 		}

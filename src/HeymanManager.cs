@@ -599,11 +599,13 @@ public class HeymanManager : MonoBehaviour {
 	
 	public void rewindBGM()
 	{
+		if(!isEnableBGM)
+			return;
 		if(!isFever)
 		{
 			audioPlayBGM.volume = 1f;
 		}else{
-			audioFeverBGM.volume = 0f;
+			audioFeverBGM.volume = 1f;
 		}
 	}
 	

@@ -35,6 +35,8 @@ public class MenuTests : Play
 		Assert.Equal("setting_sound_se_off", Find("seButton").GetComponent<UISprite>().spriteName);
 		Assert.Equal(0, Find("menuBGM").GetComponent<AudioSource>().volume);
 		StartGame();
+		Do("tap pauseButton", "tap resumeButton");
+		Assert.Equal(0, Find("playBGM").GetComponent<AudioSource>().volume);
 		GameOver();
 		string printed = Printed();
 		Assert.Contains("Audio: play playBGM, volume 0", printed);
@@ -97,7 +99,9 @@ public class MenuTests : Play
 		Assert.NotNull(Find("socialPopup"));
 		Assert.False(Enabled("startButton"));
 		Do("click twitterButton");
-		Assert.Matches("OpenURL http://twitter.com/intent/tweet\\?text=.*1234.*&url=https%3A%2F%2Fplay.google.com", Printed());
+		string tweet = Printed();
+		Assert.Matches("OpenURL http://twitter.com/intent/tweet\\?text=.*1234.*&url=https%3A%2F%2Fplay.google.com", tweet);
+		Assert.DoesNotContain("Gametitle", tweet);
 		Do("click facebookButton");
 		Assert.Matches("Facebook: logged in\\s+Facebook: feed https://play.google.com\\S+ HeyMan! It's Not You .*1234", Printed());
 		Do("click screenshotButton");
