@@ -53,6 +53,8 @@ public class BackButtonPopup : MonoBehaviour {
 				AndroidJavaClass javaClass = new AndroidJavaClass (packageName);
 				AndroidJavaObject javaObject = javaClass.GetStatic<AndroidJavaObject> ("instance");
 				javaObject.Call ("ShowPopupBanner");
+				javaObject.Dispose ();
+				javaClass.Dispose ();
 			}
 		}	
 	}

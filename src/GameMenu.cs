@@ -92,6 +92,11 @@ public class GameMenu : MonoBehaviour
 		
 	}
 
+	void OnDestroy()
+	{
+		FiveRocks.OnPlacementContentDismiss -= OnPlacementContentDismiss;
+	}
+
 
 	void  SetBGM(){
 			int currentBGMState = PlayerPrefs.GetInt("BGM");
@@ -362,10 +367,13 @@ public class GameMenu : MonoBehaviour
 		gameCenterButton.isEnabled = !active;
 		heyCoinButton.isEnabled = !active;
 		
-		if(active)
-			gameOverScore.SetAlpha(0.2f);
-		else
-			gameOverScore.SetAlpha(1.0f);
+		if(gameOverScore != null)
+		{
+			if(active)
+				gameOverScore.SetAlpha(0.2f);
+			else
+				gameOverScore.SetAlpha(1.0f);
+		}
 		blackBackGround.SetActive(active);	
 	}
 
@@ -404,6 +412,7 @@ public class GameMenu : MonoBehaviour
 			if(inmobi_ad_execute == true)
 			{
 				InMobiAndroid.showInterstitial();
+				inmobi_ad_execute = false;
 			}
 	}
 	
@@ -631,6 +640,7 @@ public class GameMenu : MonoBehaviour
 		tex.Apply();
 		
 		byte[] screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 		var wwwForm = new WWWForm();
 		wwwForm.AddBinaryData("image", screenshot, "HeyManScore.png");
 		
@@ -671,7 +681,7 @@ public class GameMenu : MonoBehaviour
 		{
 			facebookScreenShotPopupScript.SetFailed();
 		}
-		else if (result.Texture != null)
+		else if (result.Text != null)
 		{
 			facebookScreenShotPopupScript.SetSuccess();
 		}

@@ -92,6 +92,7 @@ public class GameOverScore : MonoBehaviour
 		if (addHeyCoin == 0) {
 			coinAnimStart = true;
 			addHeyCoinLabel.gameObject.SetActive (false);
+			heyCoinLabel.text = currentHeyCoin.ToString ();
 			
 			heyCoinButton.isEnabled = true;
 		}

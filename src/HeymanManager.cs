@@ -536,7 +536,7 @@ public class HeymanManager : MonoBehaviour {
 		
 		if(Input.GetKeyDown("a")) 
 		{
-			if(!isGameOver)
+			if(!isGameOver && !paused)
 			{
 				isLeftButton = true;
 				isTocuh = true;
@@ -544,7 +544,7 @@ public class HeymanManager : MonoBehaviour {
 		} 
 		else if(Input.GetKeyDown("s"))
 		{
-			if(!isGameOver)
+			if(!isGameOver && !paused)
 			{
 				isLeftButton = false;
 				isTocuh = true;
@@ -910,6 +910,7 @@ public class HeymanManager : MonoBehaviour {
 			// The fever track restarts from its beginning at 0.3, and Update then raises it to 1.
 			audioFeverBGM.volume = 0.3f;
 			isChangeFeverBGM = true;
+			isChangePlayBGM = false;
 		}
 	}
 	

@@ -1,6 +1,6 @@
 // Stand-in for the Facebook SDK, a sign-in and sharing service that is not rebuilt: Login logs in
 // and answers its callback, API and Feed are printed, and API answers with no error and, as
-// Texture, the image that its form carried.
+// Text, the id of the new post.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,12 +13,13 @@ namespace Facebook
 	public class FBResult
 	{
 		public string Error;
-		public Texture2D Texture;
+		public string Text;
 	}
 
 	public static class FB
 	{
 		public static bool IsLoggedIn;
+		static int posts;
 
 		public static void Login(string scope, FacebookDelegate callback)
 		{
@@ -33,7 +34,7 @@ namespace Facebook
 		{
 			Debug.Log("Facebook: " + method + " " + query + " " + formData.fields["message"]);
 			FBResult result = new FBResult();
-			if (formData.fields.ContainsKey("image")) result.Texture = new Texture2D((byte[])formData.fields["image"]);
+			result.Text = "{\"id\":\"" + ++posts + "\"}";
 			callback(result);
 		}
 

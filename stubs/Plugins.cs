@@ -38,7 +38,7 @@ public static class TapjoyPlugin
 public enum InMobiAdPosition { Bottom }
 public enum InMobiAdSize { IAB_LEADERBOARD }
 
-// A loaded interstitial shows once.
+// A loaded interstitial shows once; asking with none loaded is printed.
 public static class InMobiAndroid
 {
 	static bool loaded;
@@ -50,7 +50,7 @@ public static class InMobiAndroid
 
 	public static void showInterstitial()
 	{
-		if (!loaded) return;
+		if (!loaded) { Debug.Log("InMobi: no interstitial to show"); return; }
 		loaded = false;
 		Debug.Log("InMobi: interstitial shown");
 	}

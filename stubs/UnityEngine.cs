@@ -358,7 +358,6 @@ namespace UnityEngine
 	{
 		byte[] pixels;
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { pixels = new byte[width * height * 3]; }
-		internal Texture2D(byte[] pixels) { this.pixels = pixels; }
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
 		public byte[] EncodeToPNG() { return pixels; }
@@ -372,6 +371,7 @@ namespace UnityEngine
 		protected string className;
 		public AndroidJavaObject(string className) { this.className = className; }
 		public void Call(string methodName) { Debug.Log("Android: " + methodName); }
+		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

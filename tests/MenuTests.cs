@@ -77,6 +77,11 @@ public class MenuTests : Play
 	[Fact]
 	public void ReviewPopupOpensAtTheFifthGameOverAndRatingOpensTheStore()
 	{
+		PlayerPrefs.SetInt("GameOverReview", 5);
+		Do("wait 0.2");
+		Assert.NotNull(Find("blackBackGround"));
+		Do("click closeReviewButton");
+		Assert.Null(Find("blackBackGround"));
 		StartGame();
 		PlayerPrefs.SetInt("GameOverReview", 4);
 		GameOver();
@@ -198,6 +203,7 @@ public class MenuTests : Play
 		Assert.Contains("InMobi: banner shown", printed);
 		Assert.Contains("Nend: banner hidden", printed);
 		Assert.Single(printed.Split('\n'), line => line == "InMobi: interstitial shown");
+		Assert.DoesNotContain("InMobi: no interstitial to show", printed);
 		AdmobInterface.GetInstance().loadInterstitial();
 		AdmobInterface.GetInstance().ShowInterstitial();
 		Assert.Matches("Audio: stop menuBGM[\\s\\S]*Audio: play menuBGM", Printed());
