@@ -1,7 +1,6 @@
 // Stand-in for the Facebook SDK, a sign-in and sharing service that is not rebuilt: Login logs in
 // and answers its callback, API and Feed are printed, and API answers with no error and, as
 // Text, the id of the new post.
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Facebook
