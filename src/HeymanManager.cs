@@ -176,7 +176,7 @@ public class HeymanManager : MonoBehaviour {
 			
 			isTocuh = false;
 			
-			GameObjectPoolManager.AddNewPoolObject(heyManEffect,(uint)10);
+			GameObjectPoolManager.AddNewPoolObject(heyManEffect,10);
 			for (int i = 0; i < 10; i++) 
 			{
 				GameObjectPoolManager.Spawn (heyManEffect, Vector3.zero, Quaternion.identity);
@@ -201,7 +201,7 @@ public class HeymanManager : MonoBehaviour {
 			for (int i = 0; i < characterKindCount; i++) {
 				totalIndexList.Add (i);
 			}
-			for (int i = 0; i < 3; i++) {
+			for (int i = 0; i < characterKindCount; i++) {
 				int num = UnityEngine.Random.Range (0, characterKindCount - i);
 				
 				characterIndexList.Add (totalIndexList [num]);
@@ -210,7 +210,7 @@ public class HeymanManager : MonoBehaviour {
 			
 			// Each row pairs a heyman kind k with its enemy k + 3, and a coin flip chooses which
 			// side gets which. Rows are unlocked in order as characterCount grows.
-			for (int i = 0; i < 3; i++) {
+			for (int i = 0; i < characterKindCount; i++) {
 				int leftOrRight = UnityEngine.Random.Range (0,2);
 				if(leftOrRight==0){
 					leftIndexList.Add(characterIndexList[i]);
@@ -990,8 +990,6 @@ public class HeymanManager : MonoBehaviour {
 						// continue the five-sprite cycle from the last one set.
 						for (int i = 0; i < totalHeyManCount; i++) {
 							if (heyMansList [i].gameObject.layer != 7) {
-								SpriteRenderer spriteRenderer = heyMansList [i].GetComponent<SpriteRenderer> ();
-						
 								currentFeverAnimSpriteIndex = i % 5;
 								SetSprite (heyMansList [i].gameObject, feverHeyManSprite [currentFeverAnimSpriteIndex]);
 
@@ -1011,7 +1009,7 @@ public class HeymanManager : MonoBehaviour {
 		{
 			// Integer truncation: a defaultScore of 100 gives 130 in fever, and 156 with the 1.2
 			// multiplier.
-			addScore = (int) ( ( (float)defaultScore * 1.3f ) );
+			addScore = (int)(defaultScore * 1.3f);
 		}
 		addScore = (int)(addScore * getComboScoreMultiple());
 		score += addScore;
@@ -1053,7 +1051,7 @@ public class HeymanManager : MonoBehaviour {
 		inputTime = 0f;
 		
 		
-		obj = heyMansList[0] as GameObject;
+		obj = heyMansList[0];
 		
 
 		if(obj.gameObject.layer != 7)
