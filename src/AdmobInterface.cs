@@ -110,9 +110,9 @@ public class AdmobInterface : MonoBehaviour {
 	{
 
 		// The music is restarted even though no ad will open.
-		GameMenu gameObject = FindObjectOfType (typeof(GameMenu)) as GameMenu;
-		if (gameObject != null) {
-			gameObject.PlayBGM();
+		GameMenu gameMenu = FindObjectOfType (typeof(GameMenu)) as GameMenu;
+		if (gameMenu != null) {
+			gameMenu.PlayBGM();
 		}
 		Debug.Log ("HandleInterstitialFailedToLoad event received with message: "
 		           + args.Message);
@@ -122,9 +122,9 @@ public class AdmobInterface : MonoBehaviour {
 	public void HandleInterstitialOpened(object sender, System.EventArgs args)
 	{
 
-		GameMenu gameObject = FindObjectOfType (typeof(GameMenu)) as GameMenu;
-		if (gameObject != null) {
-			gameObject.StopBGM();
+		GameMenu gameMenu = FindObjectOfType (typeof(GameMenu)) as GameMenu;
+		if (gameMenu != null) {
+			gameMenu.StopBGM();
 		}
 
 		
@@ -148,9 +148,9 @@ public class AdmobInterface : MonoBehaviour {
 	public void HandleInterstitialClosed(object sender, System.EventArgs args)
 	{
 
-		GameMenu gameObject = FindObjectOfType (typeof(GameMenu)) as GameMenu;
-		if (gameObject != null) {
-			gameObject.PlayBGM();
+		GameMenu gameMenu = FindObjectOfType (typeof(GameMenu)) as GameMenu;
+		if (gameMenu != null) {
+			gameMenu.PlayBGM();
 		}
 		Debug.Log ("HandleInterstitialClosed event received");
 

@@ -17,9 +17,9 @@ public class BackButtonPopup : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		gameMenuScript = gameMenu.GetComponent<GameMenu> ();
-		packageName = "com.jalvavel.heymanitsnotyou.JalvaVelFrameWorkActivity";
+		activityClassName = "com.jalvavel.heymanitsnotyou.JalvaVelFrameWorkActivity";
 	}
-	string packageName;
+	string activityClassName;
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetKeyDown (KeyCode.Escape)) {
@@ -50,7 +50,7 @@ public class BackButtonPopup : MonoBehaviour {
 			else {
 				// Reads a static "instance" field of that Java activity class and calls
 				// ShowPopupBanner on it.
-				AndroidJavaClass javaClass = new AndroidJavaClass (packageName);
+				AndroidJavaClass javaClass = new AndroidJavaClass (activityClassName);
 				AndroidJavaObject javaObject = javaClass.GetStatic<AndroidJavaObject> ("instance");
 				javaObject.Call ("ShowPopupBanner");
 				javaObject.Dispose ();

@@ -1270,10 +1270,10 @@ public class HeymanManager : MonoBehaviour {
 		}
 		
 		//　コンテニューできる回数回数を１減らす。	
-		int addContinueCount = PlayerPrefs.GetInt("ADContinueCount");
+		int adContinueCount = PlayerPrefs.GetInt("ADContinueCount");
 		// Lowered by one on every call, with no lower bound.
-		addContinueCount --;
-		PlayerPrefs.SetInt("ADContinueCount",addContinueCount);
+		adContinueCount --;
+		PlayerPrefs.SetInt("ADContinueCount",adContinueCount);
 		
 		PlayerPrefs.SetInt("PotatoHitCount",potatoHitCount);
 		PlayerPrefs.SetInt("MissMatchCount",missMatchCount);
@@ -1359,7 +1359,7 @@ public class HeymanManager : MonoBehaviour {
 	/// Unity calls this with true on pausing and false on resuming. The flag is ignored, so both
 	/// open the pause menu unless the game is over.
 	/// </summary>
-	private void OnApplicationPause(bool WaitAMoment)
+	private void OnApplicationPause(bool pauseStatus)
 	{
 		ShowPauseMenu();
 	}

@@ -14,14 +14,14 @@ public class UIUpgradeItem : MonoBehaviour {
 	/// </summary>
 	public void Init(int lv, int cost, int money, string name){
 
-		if (lv == 10){
+		if (lv == Common.maxLV){
 			spName.spriteName = "upgrade_max";
 			lbLV[0].text = "LV 10";
 			lbLV[1].text = "MAX";
-			for (int i = 0; i < 10; i++){
+			for (int i = 0; i < Common.maxLV; i++){
 				// Removes any blink first, so a pip left mid-blink is reset to its start alpha
 				// before being shown.
-				Destory(count[i]);
+				RemoveTweenAlpha(count[i]);
 				count[i].SetActive(true);
 			}
 			lbCost.text = string.Empty;
@@ -29,8 +29,8 @@ public class UIUpgradeItem : MonoBehaviour {
 			spName.spriteName = "upgrade_preview";
 			lbLV[0].text = "LV " + lv.ToString();
 			lbLV[1].text = "LV " + (lv + 1).ToString();
-			for (int i = 0; i < 10; i++){
-				Destory(count[i]);
+			for (int i = 0; i < Common.maxLV; i++){
+				RemoveTweenAlpha(count[i]);
 				if (i >= lv){
 					count[i].SetActive(false);
 				}else{
@@ -61,7 +61,7 @@ public class UIUpgradeItem : MonoBehaviour {
 		spName.spriteName = name;
 	}
 
-	void Destory(GameObject obj){
+	void RemoveTweenAlpha(GameObject obj){
 		TweenAlpha tw = obj.GetComponent<TweenAlpha>();
 		if (tw == null)
 			return;
